@@ -2,6 +2,7 @@
 // keeps the best score a leaderboard and the unlocked achievements, and prints them as its UI.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -34,11 +35,7 @@ namespace GooglePlayGames {
 
         public void UnlockAchievement(string szId) => _aAchievements.Add(szId);
 
-        public void ShowLeaderboardUI() {
-            foreach (KeyValuePair<string, long> oScore in _aScores) {
-                Console.WriteLine("leaderboard " + oScore.Key + ": " + oScore.Value);
-            }
-        }
+        public void ShowLeaderboardUI() => Console.WriteLine("leaderboard: " + string.Join(", ", _aScores.Select(o => o.Key + " " + o.Value)));
 
         public void ShowAchievementsUI() => Console.WriteLine("achievements: " + string.Join(", ", _aAchievements));
     }

@@ -5,8 +5,17 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing {
     public static class UnityPurchasing {
-        public static bool Paid;
         private static readonly HashSet<string> s_aReceipts = new HashSet<string>();
+        private static bool s_bPaid;
+
+        // Setting it starts the store anew, with no receipts.
+        public static bool Paid {
+            get => s_bPaid;
+            set {
+                s_bPaid = value;
+                s_aReceipts.Clear();
+            }
+        }
 
         public static void Initialize(Action cbReady) {
             if (Environment.GetEnvironmentVariable("STORE_OFFLINE") == null) {
@@ -14,7 +23,7 @@ namespace UnityEngine.Purchasing {
             }
         }
 
-        public static bool HasReceipt(string szId) => Paid && s_aReceipts.Contains(szId);
+        public static bool HasReceipt(string szId) => s_aReceipts.Contains(szId);
 
         public static void Purchase(string szId, Action<bool> cbDone) {
             Console.WriteLine("purchase: " + szId + (Paid ? " (paid)" : " (unpaid)"));

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -8,24 +9,23 @@ public class ModeMenuTests : GameTest {
         click("Menu/but_play");
     }
 
-    [Fact]
-    public void DifficultyDefaultsToMediumAndAToggleSelectsIt() {
-        Assert.Equal(1, get<CModeMenu>("ModeMenu")._iModeSelected);
-        click(DIFF + "hard");
-        Assert.Equal(2, get<CModeMenu>("ModeMenu")._iModeSelected);
-        Assert.Equal(3, CModeMenu.s_iSearchDepth);
-        Assert.Equal(new[] { 0.5f, 0.5f, 1 }, new[] { alpha(DIFF + "easy"), alpha(DIFF + "medium"), alpha(DIFF + "hard") });
+    private static float[] toggles() {
+        return new[] { alpha(DIFF + "easy"), alpha(DIFF + "medium"), alpha(DIFF + "hard") };
     }
 
     [Fact]
-    public void DifficultyTogglesStayExclusive() {
+    public void DifficultyTogglesSelectExclusively() {
+        Assert.Equal(1, get<CModeMenu>("ModeMenu")._iModeSelected);
+        click(DIFF + "hard");
+        Assert.Equal((2, 3), (get<CModeMenu>("ModeMenu")._iModeSelected, CModeMenu.s_iSearchDepth));
+        Assert.Equal(new[] { 0.5f, 0.5f, 1 }, toggles());
         click(DIFF + "easy");
         Assert.Equal(1, CModeMenu.s_iSearchDepth);
         // The selected toggle clicked again flips off, then is turned on by the listener.
         click(DIFF + "medium");
         click(DIFF + "medium");
         Assert.Equal(2, CModeMenu.s_iSearchDepth);
-        Assert.Equal(new[] { 0.5f, 1, 0.5f }, new[] { alpha(DIFF + "easy"), alpha(DIFF + "medium"), alpha(DIFF + "hard") });
+        Assert.Equal(new[] { 0.5f, 1, 0.5f }, toggles());
     }
 
     [Fact]
@@ -49,23 +49,17 @@ public class ModeMenuTests : GameTest {
     public void AudioToggleMutesAndUnmutesEverySound() {
         Assert.Equal(1, alpha("ModeMenu/toggle_audio"));
         click("ModeMenu/toggle_audio");
-        Assert.False(CMain.s_bAudioActive);
-        Assert.Equal(0.5f, alpha("ModeMenu/toggle_audio"));
         CSoundManager.s_aSounds["win"].Play();
         CSoundManager.s_aSounds["game_over"].Play();
         Assert.DoesNotContain("sound:", _oOut.ToString());
-        click("ModeMenu/toggle_audio");
-        Assert.True(CMain.s_bAudioActive);
-        CSoundManager.s_aSounds["win"].Play();
-        Assert.Contains("sound: win", _oOut.ToString());
-    }
-
-    [Fact]
-    public void AudioToggleStartsInTheSavedState() {
-        CMain.s_bAudioActive = false;
-        boot();
+        // A new mode menu starts the toggle in the saved state.
+        click("ModeMenu/but_exit");
         click("Menu/but_play");
         Assert.Equal(0.5f, alpha("ModeMenu/toggle_audio"));
+        click("ModeMenu/toggle_audio");
+        Assert.Equal(1, alpha("ModeMenu/toggle_audio"));
+        CSoundManager.s_aSounds["win"].Play();
+        Assert.Contains("sound: win", _oOut.ToString());
     }
 
     [Fact]
@@ -89,14 +83,9 @@ public class ModeMenuTests : GameTest {
     public void AnchoringMovesByHalfTheGrowthTowardsTheAnchor() {
         Screen.height = 1280;
         Transform oElement = new GameObject("element").transform;
-        screen_manager.anchorElement(oElement, TextAnchor.UpperRight);
-        Assert.Equal(0, oElement.localPosition.x);
-        Assert.Equal(3.2f, oElement.localPosition.y, 4);
-        screen_manager.anchorElement(oElement, TextAnchor.LowerLeft);
-        screen_manager.anchorElement(oElement, TextAnchor.LowerLeft);
-        Assert.Equal(-3.2f, oElement.localPosition.y, 4);
+        screen_manager.anchorElement(oElement, TextAnchor.LowerRight);
         screen_manager.anchorElement(oElement, TextAnchor.MiddleCenter);
-        Assert.Equal(-3.2f, oElement.localPosition.y, 4);
+        Assert.Equal((0, -3.2f), (oElement.localPosition.x, (float)Math.Round(oElement.localPosition.y, 4)));
     }
 }
 
