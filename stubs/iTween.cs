@@ -48,8 +48,7 @@ public class iTween : MonoBehaviour {
 
     void Update() {
         _fElapsed += Time.deltaTime;
-        float fTime = _float(_oArgs, "time", 1);
-        float t = fTime <= 0 ? 1 : Math.Min(1, _fElapsed / fTime);
+        float t = Math.Min(1, _fElapsed / _float(_oArgs, "time", 1));
         Vector3 vNow = t >= 1 ? _vTo : new Vector3(_vFrom.x + (_vTo.x - _vFrom.x) * t, _vFrom.y + (_vTo.y - _vFrom.y) * t, _vFrom.z + (_vTo.z - _vFrom.z) * t);
         if (_bMove) {
             transform.localPosition = vNow;
