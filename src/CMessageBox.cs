@@ -83,9 +83,11 @@ public class CMessageBox : MonoBehaviour {
     }
 
     private void OnMouseOver() {
-        // Any left click on the box closes it; setConfirmBut only stores the callback, and nothing
-        // here invokes it.
+        // Any left click on the box runs the callback given to setConfirmBut, if any, and closes it.
         if (Input.GetMouseButtonDown(0) && _bClickEnabled) {
+            if (_oCbCompleted != null) {
+                _oCbCompleted();
+            }
             exitScene();
         }
     }

@@ -30,9 +30,9 @@ public class CModeMenu : MonoBehaviour {
 
     void Start() {
 
-        // Medium is the default; it is matched with s_iSearchDepth 2 and passed to gotoGame if no
-        // toggle is pressed.
+        // Medium is the default; it and s_iSearchDepth 2 are used if no toggle is pressed.
         _iModeSelected = 1;
+        s_iSearchDepth = 2;
 
         _oExitBut = gameObject.transform.Find("but_exit");
         _oExitBut.GetComponent<CGfxButton>().addEventListener(ON_MOUSE_UP, _onExit);

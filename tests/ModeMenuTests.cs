@@ -35,6 +35,11 @@ public class ModeMenuTests : GameTest {
         Assert.NotNull(GameObject.Find("Game"));
         Assert.Null(GameObject.Find("ModeMenu"));
         Assert.Equal((1, 0), (CMain.s_iGameType, CMain.s_iDifficulty));
+        // Back in a new mode menu, medium and its depth are selected again.
+        CGame.s_oGame.onExit();
+        click("Menu/but_play");
+        click("ModeMenu/Mode/Computer/button");
+        Assert.Equal((1, 2), (CMain.s_iDifficulty, CModeMenu.s_iSearchDepth));
     }
 
     [Fact]

@@ -134,13 +134,17 @@ public class OptionsPanelTests : GameTest {
     [Fact]
     public void MessageBoxClosesOnAClickOnceItHasArrived() {
         CMessageBox oBox = (UnityEngine.Object.Instantiate(Resources.Load("prefab/MessageBox")) as GameObject).GetComponent<CMessageBox>();
+        bool bConfirmed = false;
+        oBox.setConfirmBut(aParam => bConfirmed = true);
         oBox.startScene();
         Assert.NotNull(GameObject.Find("MessageBox/blockpanel"));
         click("MessageBox");
+        Assert.False(bConfirmed);
         _oEngine.Wait(0.6f);
         Assert.Equal(9.6f, get<Transform>("MessageBox/general_panel").localPosition.y);
         Assert.Equal(0.7f, alpha("MessageBox/blackscreen"));
         click("MessageBox");
+        Assert.True(bConfirmed);
         _oEngine.Wait(0.6f);
         Assert.Null(GameObject.Find("MessageBox"));
     }
