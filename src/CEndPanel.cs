@@ -2,6 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class CEndPanel : MonoBehaviour {
+    private const int ON_MOUSE_UP = 1;
+    private const int GAME_MODE_HUMAN = 0;
+
     private GameObject _oBlockPanel;
     private GameObject _oBlackScreen;
 
@@ -41,26 +44,26 @@ public class CEndPanel : MonoBehaviour {
         _oBlackTime = _oGeneralPanel.Find("Content").Find("Black").Find("text").Find("Text").GetComponent<Text>();
         ctl_utils.setTextProps(_oBlackTime, "fonts/arialroundedbd", "FFFFFFFF", "050028FF");
 
-        Transform aFooter = _oGeneralPanel.Find("Footer");
+        Transform oFooter = _oGeneralPanel.Find("Footer");
 
-        _oButRestart = aFooter.Find("but_restart").GetComponent<CGfxButton>();
-        _oButRestart.addEventListener(1, _onRestart);
+        _oButRestart = oFooter.Find("but_restart").GetComponent<CGfxButton>();
+        _oButRestart.addEventListener(ON_MOUSE_UP, _onRestart);
 
-        _oButHome = aFooter.Find("but_home").GetComponent<CGfxButton>();
-        _oButHome.addEventListener(1, _onExit);
+        _oButHome = oFooter.Find("but_home").GetComponent<CGfxButton>();
+        _oButHome.addEventListener(ON_MOUSE_UP, _onExit);
 
-        _oButHome = aFooter.Find("but_show").GetComponent<CGfxButton>();
-        _oButHome.addEventListener(1, _onShow);
+        _oButShow = oFooter.Find("but_show").GetComponent<CGfxButton>();
+        _oButShow.addEventListener(ON_MOUSE_UP, _onShow);
 	}
 
-    public void init(string szWinner, float _iBlackTime, float _iWhiteTime, float _iBlackScore, float _iWhiteScore) {        
+    public void init(string szWinner, float iBlackTime, float iWhiteTime, float iBlackScore, float iWhiteScore) {        
         startScene();
         CInterface.s_oInterface.setInfoVisible(false);
         
         // Scales by 1000 and drops the fraction before formatting, e.g. 83.4567 gives 83456.
-        float iTime = Mathf.Floor(_iWhiteTime*1000);
+        float iTime = Mathf.Floor(iWhiteTime*1000);
         _oWhiteTime.text = ctl_utils.formatTime(iTime);
-        iTime = Mathf.Floor(_iBlackTime * 1000);
+        iTime = Mathf.Floor(iBlackTime * 1000);
         _oBlackTime.text = ctl_utils.formatTime(iTime);
 
         // Only "white", "black" and "draw" are handled; any other value leaves the texts unchanged
@@ -70,8 +73,8 @@ public class CEndPanel : MonoBehaviour {
             _oTextTitle.text = CLang.TEXT_CHECKMATE;
             _oTextExpl.text = CLang.TEXT_WHITE_WINS;
         } else if (szWinner == "black") {
-            // A black win plays the win sound only when s_iGameType is 0, and game_over otherwise.
-            if (CMain.s_iGameType == 0) {
+            // A black win plays the win sound only in a two-player game, and game_over otherwise.
+            if (CMain.s_iGameType == GAME_MODE_HUMAN) {
                 CSoundManager.s_aSounds["win"].Play();
             }else {
                 CSoundManager.s_aSounds["game_over"].Play();
@@ -91,10 +94,10 @@ public class CEndPanel : MonoBehaviour {
         CAchievementsManager.s_oAchievementsManager.checkAchievements("intermediate_masterchess");
         CAchievementsManager.s_oAchievementsManager.checkAchievements("hard_masterchess");
         CAchievementsManager.s_oAchievementsManager.checkAchievements("master_masterchess");
-        CAchievementsManager.s_oAchievementsManager.checkAchievements("fast_masterchess",_iWhiteTime);
+        CAchievementsManager.s_oAchievementsManager.checkAchievements("fast_masterchess",iWhiteTime);
         
         //LeaderBoard
-        CLeaderboardManager.s_oLeaderboardManager.sendScore((long)_iWhiteScore);
+        CLeaderboardManager.s_oLeaderboardManager.sendScore((long)iWhiteScore);
     }
 
     public void startScene() {
@@ -112,10 +115,9 @@ public class CEndPanel : MonoBehaviour {
         // slides out.
         _oBlockPanel.SetActive(true);
         iTween.ValueTo(gameObject, iTween.Hash("from", 0.7f, "to", 0f, "time", 0.5f, "onupdate", "_fadeUpdate"));
-        Vector3 aPos = new Vector3(_oGeneralPanel.localPosition.x, -6, _oGeneralPanel.localPosition.z);
         // "unload" is also called by name on this object, so the panel destroys itself when the
         // 0.5 s slide ends.
-        iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", aPos.y, "time", 0.5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", gameObject));
+        iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", -6f, "time", 0.5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", gameObject));
     }
 
     public void returnScene() {
