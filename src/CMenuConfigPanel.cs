@@ -177,9 +177,8 @@ public class CMenuConfigPanel : MonoBehaviour {
 
         iTween.ValueTo(gameObject, iTween.Hash("from", 0.7f, "to", 0.0f, "time", .5f, "onupdate", "_fadeUpdate"));
 
-        Vector3 fPos = new Vector3(_oGeneralPanel.localPosition.x, -6.0f, _oGeneralPanel.localPosition.z);
         // Deactivates the panel only after it has slid down to y -6.
-        iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", fPos.y, "time", .5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", gameObject));
+        iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", -6.0f, "time", .5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", gameObject));
     }
 
     public void returnScene() {
@@ -281,9 +280,9 @@ public class CMenuConfigPanel : MonoBehaviour {
         _oBlockPanel.SetActive(false);
 
         GameObject oMsgBox = Instantiate(Resources.Load("prefab/MessageBox")) as GameObject;
-        CMessageBox pMsgBoxScript = oMsgBox.GetComponent<CMessageBox>();
-        pMsgBoxScript.setExplText(CLang.TEXT_SHOP_NOT_READY);
-        pMsgBoxScript.startScene();
+        CMessageBox oMsgBoxScript = oMsgBox.GetComponent<CMessageBox>();
+        oMsgBoxScript.setExplText(CLang.TEXT_SHOP_NOT_READY);
+        oMsgBoxScript.startScene();
     }
 
     private void _onExit(params object[] aParam) {
