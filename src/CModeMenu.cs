@@ -66,8 +66,8 @@ public class CModeMenu : MonoBehaviour {
     private void _onDifficultyToggle(params object[] aParam) {
         // Difficulty levels 0 to 2 give search depths 1 to 3, so hard looks three plies ahead; any
         // other value leaves everything unchanged.
-        int iOpc = System.Convert.ToInt32(aParam[0]);
-        switch (iOpc) {
+        int iDifficulty = System.Convert.ToInt32(aParam[0]);
+        switch (iDifficulty) {
             case 0:
                 _oToggleEasy.changeState(true);
                 _oToggleMedium.changeState(false);
